@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -13,6 +14,13 @@ public static class Program
 {
     static readonly string[] buttons = { "Start", "Fire1", "Pause", "Resume", "Restart", "Quit" };
     const int shipCount = 3;
+    // Why a command can't be done
+    static readonly Dictionary<string, string> needs = new Dictionary<string, string>
+    {
+        ["touch"] = "a number of fingers", ["press"] = "a button: " + string.Join(", ", buttons),
+        ["ship"] = "the ChooseShip screen and a ship from 0 to " + (shipCount - 1), ["steer"] = "a number", ["wait"] = "a number of seconds",
+        ["hit"] = "ship or world and an asteroid in play, and a speed", ["shot"] = "an asteroid and a bullet in play", ["edge"] = "an asteroid in play"
+    };
 
     // What the status line reads in the game scene
     static Text scoreText, waveCounterText, shipLifes, worldsLife, scoreHigh;
@@ -144,7 +152,7 @@ public static class Program
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         string command = words.Length > 0 ? words[0] : "", name = words.Length > 1 ? words[1] : "";
         bool hasNumber = float.TryParse(words.Length > 1 ? words[^1] : "", NumberStyles.Float, CultureInfo.InvariantCulture, out float number);
-        GameObject asteroid = InPlay("asteroid").Find(o => true), other;
+        GameObject asteroid = InPlay("asteroid").FirstOrDefault(), other;
         int frames = 5;
         switch (command)
         {
@@ -154,8 +162,8 @@ public static class Program
             case "press" when Array.IndexOf(buttons, name) >= 0:
                 CrossPlatformInputManager.SetButtonDown(name);
                 break;
-            case "ship" when hasNumber && number >= 0 && number < shipCount && With<CharacterSelection>() != null:
-                With<CharacterSelection>().GetComponent<CharacterSelection>().CharacterSelect((int)number);
+            case "ship" when hasNumber && number >= 0 && number < shipCount && With<CharacterSelection>() is CharacterSelection selection:
+                selection.CharacterSelect((int)number);
                 break;
             case "steer" when hasNumber:
                 CrossPlatformInputManager.SetAxis("Horizontal", number);
@@ -163,17 +171,16 @@ public static class Program
             case "wait" when hasNumber && number >= 0:
                 frames = Math.Max(1, (int)Math.Round(number / 0.02f));
                 break;
-            case "hit" when hasNumber && asteroid != null && (other = name == "ship" ? With<shipMovementPhone>() : name == "world" ? With<World>() : null) != null:
+            case "hit" when hasNumber && asteroid != null && (other = name == "ship" ? With<shipMovementPhone>()?.gameObject : name == "world" ? With<World>()?.gameObject : null) != null:
                 other.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = asteroid, relativeVelocity = new Vector2(0f, number) });
                 asteroid.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other, relativeVelocity = new Vector2(0f, -number) });
                 break;
-            case "shot" or "edge" when asteroid != null && (other = command == "shot" ? InPlay("bullet").FindLast(o => true) : GameObject.FindWithTag("boundary")) != null:
+            case "shot" or "edge" when asteroid != null && (other = command == "shot" ? InPlay("bullet").LastOrDefault() : GameObject.FindWithTag("boundary")) != null:
                 asteroid.SendMessage("OnTriggerEnter2D", other.GetComponent<Collider2D>());
                 other.SendMessage("OnTriggerEnter2D", asteroid.GetComponent<Collider2D>());
                 break;
             default:
-                return "can't do '" + line.Trim() + "': the commands are touch N, press " + string.Join("|", buttons)
-                    + ", ship 0-" + (shipCount - 1) + " (on ChooseShip), steer X, wait S, and, with an asteroid in play, hit ship V, hit world V, shot (with a bullet), edge";
+                return needs.TryGetValue(command, out string need) ? command + " needs " + need : "unknown command '" + command + "'; commands: " + string.Join(", ", needs.Keys);
         }
         for (int i = 0; i < frames; i++)
         {
@@ -184,7 +191,7 @@ public static class Program
     }
 
     // The status line, read from the scene's own objects
-    public static string Status()
+    static string Status()
     {
         string scene = SceneManager.GetActiveScene().name;
         if (scene != "RocketScience")
@@ -201,5 +208,5 @@ public static class Program
 
     static List<GameObject> InPlay(string tag) => Engine.objects.FindAll(o => o.tag == tag);
 
-    static GameObject With<T>() where T : Component => Engine.objects.Find(o => o.GetComponent<T>() != null);
+    static T With<T>() where T : Component => Engine.objects.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
 }
