@@ -107,7 +107,6 @@ public static class Program
         gameController.spawnValues = new Vector2(2.5f, 6f);
         gameController.startWait = 2f;
         gameController.startWaitWave = 2f;
-        gameController.spawnWait = 2.5f;
         gameController.waveWait = 4f;
         gameController.asteroids = asteroids;
         gameController.scoreText = scoreText;

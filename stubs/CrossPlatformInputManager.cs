@@ -4,25 +4,24 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace UnityStandardAssets.CrossPlatformInput
+namespace UnityStandardAssets.CrossPlatformInput;
+
+public static class CrossPlatformInputManager
 {
-    public static class CrossPlatformInputManager
+    static Dictionary<string, float> axes = new Dictionary<string, float>();
+    static Dictionary<string, int> downInFrame = new Dictionary<string, int>();
+
+    public static float GetAxis(string name) => axes.GetValueOrDefault(name);
+
+    public static void SetAxis(string name, float value)
     {
-        static Dictionary<string, float> axes = new Dictionary<string, float>();
-        static Dictionary<string, int> downInFrame = new Dictionary<string, int>();
+        axes[name] = value;
+    }
 
-        public static float GetAxis(string name) => axes.GetValueOrDefault(name);
+    public static bool GetButtonDown(string name) => downInFrame.GetValueOrDefault(name, -1) == Time.frameCount;
 
-        public static void SetAxis(string name, float value)
-        {
-            axes[name] = value;
-        }
-
-        public static bool GetButtonDown(string name) => downInFrame.GetValueOrDefault(name, -1) == Time.frameCount;
-
-        public static void SetButtonDown(string name)
-        {
-            downInFrame[name] = Time.frameCount + 1;
-        }
+    public static void SetButtonDown(string name)
+    {
+        downInFrame[name] = Time.frameCount + 1;
     }
 }

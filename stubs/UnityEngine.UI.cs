@@ -1,8 +1,7 @@
 // A plain stand-in for Unity's UnityEngine.UI: a Text only holds its string; nothing is drawn.
-namespace UnityEngine.UI
+namespace UnityEngine.UI;
+
+public class Text : Component
 {
-    public class Text : Component
-    {
-        public string text = "";
-    }
+    public string text = "";
 }
