@@ -57,6 +57,12 @@ public class JobTests
         Assert.Contains("wave 'Wave 2' | ship x 3 | world x 3 | asteroids 10", Play("wait 4.5"));
         var gameController = GameObject.FindWithTag("GameController").GetComponent<GameController>();
         Assert.Equal((15, 2.4f, 3f), (gameController.hazardCount, gameController.spawnWait, gameController.asteroidForce));
+        // The spawn wait steps by 0.1 to 1.4, then by 0.01 to 0.55, then holds at 0.5; the force grows each wave
+        Play("wait 870");
+        Assert.Equal((70, 35f), (gameController.hazardCount, gameController.asteroidForce));
+        gameController.spawnWait = 0.55f;
+        Play("wait 100");
+        Assert.Equal((0.5f, 38f), (gameController.spawnWait, gameController.asteroidForce));
     }
 
     [Fact]

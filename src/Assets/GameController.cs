@@ -68,17 +68,17 @@ public class GameController : MonoBehaviour {
 
             hazardCount = hazardCount + 5;
 
-            if (spawnWait == 2.5f && spawnWait >= 1.5f)
+            if (spawnWait <= 2.5f && spawnWait >= 1.5f)
             {
                 spawnWait = spawnWait - 0.1f;
                 asteroidForce = asteroidForce + 3;
             }
-            else if (spawnWait <= 1.4f && spawnWait >= 0.55f)
+            else if (spawnWait < 1.5f && spawnWait >= 0.55f)
             {
                 spawnWait = spawnWait - 0.01f;
                 asteroidForce = asteroidForce + 2;
             }
-            else if (spawnWait <= 0.5f)
+            else if (spawnWait < 0.55f)
             {
                 spawnWait = 0.5f;
                 asteroidForce = asteroidForce + 1;
