@@ -17,7 +17,6 @@ public class asteroidMoving : MonoBehaviour {
         rb.AddForce(thrust);
         rb.AddTorque(torque);
         GameObject gameControllerObject = GameObject.FindWithTag("GameController");
-        GameObject Asteroid = GameObject.FindGameObjectWithTag("asteroid");
         if (gameController == null && gameControllerObject != null)
         {
             gameController = gameControllerObject.GetComponent<GameController>();
