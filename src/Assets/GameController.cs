@@ -61,7 +61,7 @@ public class GameController : MonoBehaviour {
                 //InvertRotation is there to say we do not need to invert it since we're spawning them at 0 
                 Quaternion spawnRotation = Quaternion.identity;
                 //Clone an object, in this case a random asteroid, and give it the spawn position and the spawn rotation. 
-                GameObject asteroid = Instantiate(asteroids[randomAsteroids], spawnPosition, spawnRotation); ;
+                GameObject asteroid = Instantiate(asteroids[randomAsteroids], spawnPosition, spawnRotation);
                 asteroid.GetComponent<Rigidbody2D>().AddRelativeForce(Vector2.down * Random.Range(0.0f, asteroidForce));
                 yield return new WaitForSeconds(spawnWait);
             }
