@@ -46,8 +46,8 @@ public class shipMovementPhone : MonoBehaviour {
         //vector 2 variable that uses the moveHorizontal axis, as define din the inputmanager
         //then velocity takes the movement variable and multiplies by maxvelocity which is determined above (as a public variable)
         //it essentially allows you to edit the  movement adn the max
-        Vector2 moveVert = new Vector2(moveHorizontal, 0);
-        rb.velocity = moveVert * maxVelocity;
+        Vector2 movement = new Vector2(moveHorizontal, 0);
+        rb.velocity = movement * maxVelocity;
     }
 
         //The way this function is set up, it instantiates a bullet, sets it for destruction (WITH A TIMER), adn defines it's location
